@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Level6CutSceneWork : MonoBehaviour {
+
+    public GameObject camera2, Scene1,aimImage;
+   
+	// Use this for initialization
+	void Start () {
+        // camera2's view plays for five seconds before the gameplay scene and aim appear.
+        Invoke("do1", 5f);
+	}
+
+    void do1()
+    {
+        camera2.SetActive(false);
+        Scene1.SetActive(true);
+        aimImage.SetActive(true);
+    }
+}

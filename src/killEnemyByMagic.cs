@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger that kills enemies, and hides doors and towers after a delayed effect.
+/// </summary>
+public class killEnemyByMagic : MonoBehaviour {
+
+	GameObject dummy;
+	/// <summary>
+	/// Static so enemyCounter can read it; 1 means the Tower was hit.
+	/// </summary>
+	public static int a;
+	public GameObject Laser;
+	// Use this for initialization
+	void Start () {
+		a = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnTriggerEnter(Collider obj)
+	{
+		if(obj.gameObject.tag == "Enemy")
+		{
+			obj.gameObject.GetComponent<Invector.CharacterController.vCharacter>().currentHealth = 0;
+			// Turns on the last child under the enemy's second child, which needs at least two
+			// children.
+			obj.gameObject.transform.GetChild(1).GetChild(obj.gameObject.transform.GetChild(1).childCount-1).gameObject.SetActive(true);
+			print(obj.gameObject.transform.GetChild(1).GetChild(obj.gameObject.transform.GetChild(1).childCount-1).gameObject.name);
+		
+		}
+		if(obj.gameObject.name == "Container Door")
+		{
+			obj.enabled = false;
+			Invoke("do1",3);
+			// Only one dummy is kept, so a second hit within five seconds replaces it before do1
+			// or do2 run.
+			dummy = obj.gameObject;
+			Laser.SetActive(false);
+		}
+		if(obj.gameObject.name == "Tower")
+		{
+			obj.enabled = false;
+			Invoke("do1",3);
+			dummy = obj.gameObject;
+			a = 1;
+		}
+	}
+	void do1()
+	{
+		// Turns on the target's first child 3 s after the hit, then hides the target 2 s after
+		// that.
+		dummy.transform.GetChild(0).gameObject.SetActive(true);	
+		Invoke("do2",2);
+	}
+	void do2()
+	{
+		dummy.SetActive(false);
+	}
+}
