@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks its object on the minimap until OnLight removes it.
+/// </summary>
+public class MapMarker : MonoBehaviour {
+}
