@@ -432,6 +432,14 @@ public class MenuScript : MonoBehaviour {
 		LevelCanvas.SetActive (true);
 	}
 
+	public void SelectLevel()
+	{
+		Instantiate (buttonSound);
+		// The level buttons are named "1" to "22", and that name is stored as the level.
+		PlayerPrefs.SetString ("levelName", EventSystem.current.currentSelectedGameObject.name);
+		Application.LoadLevel ("Game");
+	}
+
 	public void GoBackToMenuFromMissionSelection()
 	{
 		Instantiate (buttonSound);

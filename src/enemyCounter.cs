@@ -123,6 +123,15 @@ public class enemyCounter : MonoBehaviour
 		
 	}
 
+	/// <summary>
+	/// Wired to each enemy's death: one fewer remains.
+	/// </summary>
+	public void EnemyDead()
+	{
+		totalEnemies--;
+		remainingEnemies.text = totalEnemies.ToString();
+	}
+
 	// Update is called once per frame
 	void Update ()
 	{
