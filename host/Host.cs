@@ -203,6 +203,14 @@ public static class Host
 		}
 	}
 
+	static void Under(string parent, string children)
+	{
+		foreach (var name in children.Split(' '))
+		{
+			Get(name, Get(parent));
+		}
+	}
+
 	static void Hide(string names)
 	{
 		foreach (var name in names.Split(' '))
@@ -228,24 +236,14 @@ public static class Host
 		{
 			Get(i.ToString(), Get("LevelCanvas")).AddComponent<Button>();
 		}
-		var settings = Get("SettingsPanel");
-		foreach (var name in "SoundPanel GraphicsPanel InfoPanel SoundButtonPurple SoundButtonBlue GraphicsButtonPurple GraphicsButtonBlue InfoButtonPurple InfoButtonBlue".Split(' '))
-		{
-			Get(name, settings);
-		}
-		Get("SoundBar", Get("SoundPanel"));
-		Get("MusicBar", Get("SoundPanel"));
-		Get("GraphicsBar", Get("GraphicsPanel"));
-		Get("MenuCoins", Get("MenuCanvas"));
-		Get("MenuGems", Get("MenuCanvas"));
-		Get("PlayerName", Get("MenuCanvas"));
-		Get("input", Get("GettingUserNameScreen"));
-		Get("MissionCoins", missions);
-		Get("MissionGems", missions);
-		Get("StageCoins", Get("LevelCanvas"));
-		Get("StageGems", Get("LevelCanvas"));
-		Get("TeamCoins", Get("TeamCanvas"));
-		Get("TeamGems", Get("TeamCanvas"));
+		Under("MissionCanvas", "MissionCoins MissionGems");
+		Under("MenuCanvas", "MenuCoins MenuGems PlayerName");
+		Under("LevelCanvas", "StageCoins StageGems");
+		Under("TeamCanvas", "TeamCoins TeamGems");
+		Under("GettingUserNameScreen", "input");
+		Under("SettingsPanel", "SoundPanel GraphicsPanel InfoPanel SoundButtonPurple SoundButtonBlue GraphicsButtonPurple GraphicsButtonBlue InfoButtonPurple InfoButtonBlue");
+		Under("SoundPanel", "SoundBar MusicBar");
+		Under("GraphicsPanel", "GraphicsBar");
 		Get("GreenMan").AddComponent<Animator>();
 		Fill(true);
 		Get("SlapButton").AddComponent<Button>();
