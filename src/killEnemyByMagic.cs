@@ -1,11 +1,14 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Trigger that kills enemies, and hides doors and towers after a delayed effect.
 /// </summary>
 public class killEnemyByMagic : MonoBehaviour {
 
-	GameObject dummy;
+	// Targets hit, oldest first: waiting for do1, then for do2.
+	Queue<GameObject> dummy = new Queue<GameObject>();
+	Queue<GameObject> shown = new Queue<GameObject>();
 	/// <summary>
 	/// Static so enemyCounter can read it; 1 means the Tower was hit.
 	/// </summary>
@@ -35,16 +38,14 @@ public class killEnemyByMagic : MonoBehaviour {
 		{
 			obj.enabled = false;
 			Invoke("do1",3);
-			// Only one dummy is kept, so a second hit within five seconds replaces it before do1
-			// or do2 run.
-			dummy = obj.gameObject;
+			dummy.Enqueue(obj.gameObject);
 			Laser.SetActive(false);
 		}
 		if(obj.gameObject.name == "Tower")
 		{
 			obj.enabled = false;
 			Invoke("do1",3);
-			dummy = obj.gameObject;
+			dummy.Enqueue(obj.gameObject);
 			a = 1;
 		}
 	}
@@ -52,11 +53,13 @@ public class killEnemyByMagic : MonoBehaviour {
 	{
 		// Turns on the target's first child 3 s after the hit, then hides the target 2 s after
 		// that.
-		dummy.transform.GetChild(0).gameObject.SetActive(true);	
+		GameObject target = dummy.Dequeue();
+		target.transform.GetChild(0).gameObject.SetActive(true);
+		shown.Enqueue(target);
 		Invoke("do2",2);
 	}
 	void do2()
 	{
-		dummy.SetActive(false);
+		shown.Dequeue().SetActive(false);
 	}
 }

@@ -103,15 +103,15 @@ public class GameTests : HostTest
 	{
 		Level(18);
 		Kill(4);
-		Do("wait 1");
+		Do("touch killEnemyByMagic Container Door", "wait 1");
 		Assert.True(On("LaserButton"));
 		Assert.Equal(0, Score);
 		Do("touch killEnemyByMagic Tower");
 		Assert.Equal(100, Score);
 		Do("wait 3.1");
-		Assert.True(On("Tower Effect"));
+		Assert.True(On("Tower Effect") && On("Container Door Effect"));
 		Do("wait 2");
-		Assert.False(On("Tower"));
+		Assert.False(On("Tower") || On("Container Door"));
 	}
 
 	[Fact]
