@@ -7,7 +7,7 @@ public class FlyCompleteCharacter : MonoBehaviour
     void Start()
     {
      flag = false;
-     Invoke("do1",1);   
+     Invoke("StartRising",1);   
     }
 
     // Update is called once per frame
@@ -20,7 +20,7 @@ public class FlyCompleteCharacter : MonoBehaviour
             GetComponent<Rigidbody>().velocity = new Vector3(0, 10, 0);
         }
     }
-    void do1()
+    void StartRising()
     {
         flag = true;
     }

@@ -38,7 +38,7 @@ public class GameStat : MonoBehaviour {
     {
         Time.timeScale = 0;
         Pause_Panel.SetActive(true);
-        Ad1();
+        ShowAd();
     }
 
     public void Resume()
@@ -50,7 +50,7 @@ public class GameStat : MonoBehaviour {
     // Fail_Panel..
     public void Failed()
     { 
-        Invoke("do2", 3f);
+        Invoke("ShowFailPanel", 3f);
         TimeScr.enabled = false ;
     }
 
@@ -59,9 +59,9 @@ public class GameStat : MonoBehaviour {
     {
         TimeScr.enabled = false;
         
-        // The cutscene appears after 4s, do3 shows the panel 5s later and the ad follows 1s after
-        // that, 10s in all.
-        Invoke("do1", 4f);
+        // The cutscene appears after 4s, ShowCompletePanel shows the panel 5s later and the ad
+        // follows 1s after that, 10s in all.
+        Invoke("ShowCompleteScene", 4f);
 
         // Unlock only when finishing the level just past the highest unlocked. For example,
         // unlockLevels 3 and levelName "4" gives 4, while replaying "2" changes nothing.
@@ -94,29 +94,29 @@ public class GameStat : MonoBehaviour {
         Application.LoadLevel(Application.loadedLevel);
     }
 
-    void do1()
+    void ShowCompleteScene()
     {
         completeScene.SetActive(true);
         // levelName must parse as an integer from 1 to Scenes.Length; level 1 shows Scenes[0].
         int i = int.Parse(PlayerPrefs.GetString("levelName"));
         Scenes[i-1].SetActive(true);
-        Invoke("do3", 5f);
+        Invoke("ShowCompletePanel", 5f);
     }
-    void do2()
+    void ShowFailPanel()
     {
        Fail_Panel.SetActive(true);
-       Invoke("Ad1", 1f);
+       Invoke("ShowAd", 1f);
     }
 
-    void do3()
+    void ShowCompletePanel()
     {
         completeScene.SetActive(false);
         Complete_Panel.SetActive(true);
-        Invoke("Ad1", 1f);
+        Invoke("ShowAd", 1f);
     }
 
     //Showing Ads
-    void Ad1()
+    void ShowAd()
     {
         if (PlayerPrefs.GetInt("ADSUNLOCK") == 0)
         {

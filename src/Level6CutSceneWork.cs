@@ -7,10 +7,10 @@ public class Level6CutSceneWork : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // camera2's view plays for five seconds before the gameplay scene and aim appear.
-        Invoke("do1", 5f);
+        Invoke("EndCutScene", 5f);
 	}
 
-    void do1()
+    void EndCutScene()
     {
         camera2.SetActive(false);
         Scene1.SetActive(true);

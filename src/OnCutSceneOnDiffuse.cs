@@ -22,7 +22,7 @@ public class OnCutSceneOnDiffuse : MonoBehaviour {
 		if(a == 2 && flag == true)
 		{
 			flag = false;
-			Invoke ("do1" , 10f);
+			Invoke ("CompleteLevel" , 10f);
 		}
 	}
 	public void OnScene()
@@ -51,7 +51,7 @@ public class OnCutSceneOnDiffuse : MonoBehaviour {
 		}
 	}
 
-	void do1 () 
+	void CompleteLevel () 
 	{
 		statScript.Complete ();
 	}

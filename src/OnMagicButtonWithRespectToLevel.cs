@@ -6,10 +6,10 @@ public class OnMagicButtonWithRespectToLevel : MonoBehaviour {
 	void Start () 
 	{
 		// Checked 2 seconds after load, not in Start.
-		Invoke ("do1" , 2f);
+		Invoke ("HideMagicButtonsOnLevel" , 2f);
 	}
 
-	void do1()
+	void HideMagicButtonsOnLevel()
 	{
 		// In levels 2, 3, 5, 6, 11, 13 and 14, the magic buttons are hidden. A non-numeric
 		// "levelName" throws here.

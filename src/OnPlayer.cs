@@ -38,10 +38,10 @@ public class OnPlayer : MonoBehaviour {
 			BatmanFight.SetActive (true);
 		}
 		// The map canvas appears one second after the hero is set up.
-		Invoke ("do1" , 1f);
+		Invoke ("ShowMap" , 1f);
 	}
 
-	void do1()
+	void ShowMap()
 	{
 		mapCanvas.SetActive (true);
 	}

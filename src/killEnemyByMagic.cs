@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class killEnemyByMagic : MonoBehaviour {
 
-	// Targets hit, oldest first: waiting for do1, then for do2.
+	// Targets hit, oldest first: waiting for ShowEffect, then for HideTarget.
 	Queue<GameObject> dummy = new Queue<GameObject>();
 	Queue<GameObject> shown = new Queue<GameObject>();
 	/// <summary>
@@ -37,28 +37,28 @@ public class killEnemyByMagic : MonoBehaviour {
 		if(obj.gameObject.name == "Container Door")
 		{
 			obj.enabled = false;
-			Invoke("do1",3);
+			Invoke("ShowEffect",3);
 			dummy.Enqueue(obj.gameObject);
 			Laser.SetActive(false);
 		}
 		if(obj.gameObject.name == "Tower")
 		{
 			obj.enabled = false;
-			Invoke("do1",3);
+			Invoke("ShowEffect",3);
 			dummy.Enqueue(obj.gameObject);
 			a = 1;
 		}
 	}
-	void do1()
+	void ShowEffect()
 	{
 		// Turns on the target's first child 3 s after the hit, then hides the target 2 s after
 		// that.
 		GameObject target = dummy.Dequeue();
 		target.transform.GetChild(0).gameObject.SetActive(true);
 		shown.Enqueue(target);
-		Invoke("do2",2);
+		Invoke("HideTarget",2);
 	}
-	void do2()
+	void HideTarget()
 	{
 		shown.Dequeue().SetActive(false);
 	}
