@@ -9,7 +9,7 @@ public class GameStat : MonoBehaviour {
     public GameObject completeScene;
     public GameObject[] Scenes;
     public timerScript TimeScr;
-    public static int a;
+    public static int returnTo;
     public bool Ads;
 
 
@@ -18,7 +18,7 @@ public class GameStat : MonoBehaviour {
         // Time.timeScale carries across scene loads, so a level left from the pause panel would
         // otherwise start frozen.
         Time.timeScale = 1;
-        a = 0;
+        returnTo = 0;
     }
 
 
@@ -79,7 +79,7 @@ public class GameStat : MonoBehaviour {
     public void Next()
     {
         Application.LoadLevel("Menu");
-        a = 1;
+        returnTo = 1;
     }
 
 
@@ -87,7 +87,7 @@ public class GameStat : MonoBehaviour {
     public void Home()
     {
         Application.LoadLevel("Menu");
-        a = 2;
+        returnTo = 2;
     }
     public void replay()
     {

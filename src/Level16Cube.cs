@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class Level16Cube : MonoBehaviour {
 
-    public static int a;
+    public static int reached;
 
 	// Use this for initialization
 	void Start () {
-        a = 0;
+        reached = 0;
 	}
 
     void OnTriggerEnter(Collider obj)
     {
         if (obj.gameObject.tag == "Player")
         {
-            a = 1;
-            // Disabling the collider makes this fire once per load, so a stays 1.
+            reached = 1;
+            // Disabling the collider makes this fire once per load, so reached stays 1.
             gameObject.GetComponent<BoxCollider>().enabled = false;
         }
     }

@@ -41,9 +41,9 @@ public class MenuScript : MonoBehaviour {
 			Arrow1.SetActive(true);
 		}
 
-		if (GameStat.a == 0 || GameStat.a == 2) {
+		if (GameStat.returnTo == 0 || GameStat.returnTo == 2) {
 			MenuCanvas.SetActive (true);
-		} else if(GameStat.a == 1) {
+		} else if(GameStat.returnTo == 1) {
 			LevelCanvas.SetActive (true);
 		}
 		Time.timeScale = 1;

@@ -6,20 +6,20 @@ public class OnCutSceneOnDiffuse : MonoBehaviour {
 	/// <summary>
 	/// Static count of defused bombs, shared by all instances and reset to 0 in Start.
 	/// </summary>
-	public static int a;
+	public static int defused;
 	public bool flag;
 	public GameStat statScript;
 
 	void Start () 
 	{
-		a = 0;
+		defused = 0;
 		flag = true;
 	}
 
 	void Update () 
 	{
 		// The flag makes the level complete only once, 10 seconds after the second defuse.
-		if(a == 2 && flag == true)
+		if(defused == 2 && flag == true)
 		{
 			flag = false;
 			Invoke ("CompleteLevel" , 10f);
@@ -30,7 +30,7 @@ public class OnCutSceneOnDiffuse : MonoBehaviour {
 		CutScene.SetActive (true);
 		BombButton.SetActive (false);
 		Invoke ("OffScene" , 8f);
-		a++;
+		defused++;
 	}
 
 	/// <summary>
@@ -40,12 +40,12 @@ public class OnCutSceneOnDiffuse : MonoBehaviour {
 	void OffScene()
 	{
 		CutScene.SetActive (false);
-		if(a == 1)
+		if(defused == 1)
 		{
 			bomb1.SetActive (false);
 			bomb2.SetActive (true);
 		}
-		if(a == 2)
+		if(defused == 2)
 		{
 			bomb2.SetActive (false);
 		}

@@ -138,11 +138,11 @@ public class enemyCounter : MonoBehaviour
 		if(totalEnemies == 0 && flag)
 		{
 			print(PlayerPrefs.GetString("levelName"));
-			// Level 16 also needs Level16Cube.a to be nonzero before completing.
+			// Level 16 also needs Level16Cube.reached to be nonzero before completing.
 			if(PlayerPrefs.GetString("levelName") == "16")
 			{
 					print("complete 16");
-				if(Level16Cube.a != 0){
+				if(Level16Cube.reached != 0){
 					print("Completed");
 					statScript.Complete();
 					flag = false;
@@ -152,7 +152,7 @@ public class enemyCounter : MonoBehaviour
 			{
 				LaserButton.SetActive(true);
 					print("complete 18");
-				if(killEnemyByMagic.a != 0){
+				if(killEnemyByMagic.towerHit != 0){
 					print("Completed");
 					statScript.Complete();
 					flag = false;

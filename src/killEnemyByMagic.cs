@@ -7,16 +7,16 @@ using System.Collections.Generic;
 public class killEnemyByMagic : MonoBehaviour {
 
 	// Targets hit, oldest first: waiting for ShowEffect, then for HideTarget.
-	Queue<GameObject> dummy = new Queue<GameObject>();
+	Queue<GameObject> hitTargets = new Queue<GameObject>();
 	Queue<GameObject> shown = new Queue<GameObject>();
 	/// <summary>
 	/// Static so enemyCounter can read it; 1 means the Tower was hit.
 	/// </summary>
-	public static int a;
+	public static int towerHit;
 	public GameObject Laser;
 	// Use this for initialization
 	void Start () {
-		a = 0;
+		towerHit = 0;
 	}
 	
 	// Update is called once per frame
@@ -38,22 +38,22 @@ public class killEnemyByMagic : MonoBehaviour {
 		{
 			obj.enabled = false;
 			Invoke("ShowEffect",3);
-			dummy.Enqueue(obj.gameObject);
+			hitTargets.Enqueue(obj.gameObject);
 			Laser.SetActive(false);
 		}
 		if(obj.gameObject.name == "Tower")
 		{
 			obj.enabled = false;
 			Invoke("ShowEffect",3);
-			dummy.Enqueue(obj.gameObject);
-			a = 1;
+			hitTargets.Enqueue(obj.gameObject);
+			towerHit = 1;
 		}
 	}
 	void ShowEffect()
 	{
 		// Turns on the target's first child 3 s after the hit, then hides the target 2 s after
 		// that.
-		GameObject target = dummy.Dequeue();
+		GameObject target = hitTargets.Dequeue();
 		target.transform.GetChild(0).gameObject.SetActive(true);
 		shown.Enqueue(target);
 		Invoke("HideTarget",2);

@@ -17,7 +17,7 @@ public abstract class HostTest
 	protected HostTest()
 	{
 		PlayerPrefs.DeleteAll();
-		GameStat.a = 0;
+		GameStat.returnTo = 0;
 		Time.timeScale = 1;
 		Input.axes.Clear();
 		Advertisement.ready = HZInterstitialAd.ready = Admob.ready = false;
