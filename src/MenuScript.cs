@@ -190,7 +190,7 @@ public class MenuScript : MonoBehaviour {
 		Instantiate (buttonSound);
 		// Whatever is typed is saved, including an empty string. Only the label then falls back to
 		// "USER".
-		PlayerName.text = input.GetComponent<InputField> ().text.ToString();
+		PlayerName.text = input.text;
 		PlayerPrefs.SetString("PlayerName",PlayerName.text );
 		if(PlayerPrefs.GetString("PlayerName") == string.Empty)
 		{
@@ -426,8 +426,7 @@ public class MenuScript : MonoBehaviour {
 		Instantiate (buttonSound);
 		// The clicked button's GameObject name is stored as the mission id, so mission button
 		// names carry meaning.
-		string name = EventSystem.current.currentSelectedGameObject.name;
-		PlayerPrefs.SetString ("Mission",name);
+		PlayerPrefs.SetString ("Mission", EventSystem.current.currentSelectedGameObject.name);
 		MissionCanvas.SetActive (false);
 		LevelCanvas.SetActive (true);
 	}
@@ -452,7 +451,7 @@ public class MenuScript : MonoBehaviour {
 
 		// Progress is unlocked levels out of 22. For example, 11 gives a fill of 0.5 and the label
 		// "50%".
-		LevelPercentageImage.GetComponent<Image> ().fillAmount = (Mathf.Round (PlayerPrefs.GetInt ("unlockLevels")) / 22f);
+		LevelPercentageImage.GetComponent<Image> ().fillAmount = (PlayerPrefs.GetInt ("unlockLevels") / 22f);
 		LevelPercentageText.text = (Mathf.RoundToInt (LevelPercentageImage.GetComponent<Image> ().fillAmount * 100f) ).ToString() + "%";
 		LoadingCanvas.SetActive (false);
 	}
